@@ -19,8 +19,7 @@ public class Explosion : MonoBehaviour
             {
                 if (Hit.collider.GetComponent<Rigidbody>() != null && Hit.collider.tag != "Player")
                 {
-                    // dir is not normalized, so bodies farther from pos are pushed harder.
-                    Hit.collider.GetComponent<Rigidbody>().AddForce(dir * force, ForceMode.Impulse);
+                    Hit.collider.GetComponent<Rigidbody>().AddForce(dir.normalized * force, ForceMode.Impulse);
                 }
 
                 if (Hit.collider.GetComponent<HealthController>() != null)

@@ -69,7 +69,7 @@ public class ExplosiveObject : MonoBehaviour
                             break;
                         case 11:
                             //surface...!
-                            hitCollider.GetComponent<Surface>().damageBase.ApplyDamage(explosionDamage, transform.position - hitCollider.transform.position, transform.position, transform, isPlayer, true);
+                            hitCollider.GetComponent<Surface>().damageBase.ApplyDamage(explosionDamageAmt, transform.position - hitCollider.transform.position, transform.position, transform, isPlayer, true);
                             break;
                         default:
                             break;

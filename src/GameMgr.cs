@@ -7,10 +7,6 @@ using UnityEngine.SceneManagement;
 public enum GameMode
 {
     /// <summary>
-    /// 安放炸弹
-    /// </summary>
-    Bomb, 
-    /// <summary>
     /// 无上限杀死敌人
     /// </summary>
     Kill, 
@@ -18,6 +14,10 @@ public enum GameMode
     /// 团队模式
     /// </summary>
     Team, 
+    /// <summary>
+    /// 安放炸弹
+    /// </summary>
+    Bomb, 
     /// <summary>
     /// 时间内杀死敌人
     /// </summary>
@@ -160,7 +160,21 @@ public class GameMgr : MonoBehaviour
         {
             Vector3 vec = Vector3.zero;
             vec.y = Random.Range(0f, 360f);
+            Instantiate(gameControll.enemys[Random.Range(0, gameControll.enemys.Length)], spawnList[i].position, Quaternion.Euler(vec.x, vec.y, vec.z));
+            gameControll.spawnNum++;
             currentLiveEnemy++;
+        }
+    }
+
+    /// <summary>
+    /// A dead enemy makes room for the next one while the mode still has enemies to send.
+    /// </summary>
+    public void EnemyDie()
+    {
+        currentLiveEnemy--;
+        if (!gameControll.gameover && gameControll.CanSpawn())
+        {
+            SpawnEnemy(1);
         }
     }
 

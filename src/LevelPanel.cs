@@ -408,9 +408,8 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		imgCurrentMap.sprite = GameRoot.Instance.mapSprites[MapProxy.Instance.currentMap.Id];
 		txtCurrentMapName.text = MapProxy.Instance.currentMap.MapName;
 		// Opens on the page that holds the current level, e.g. length 10 and level 24 gives page
-		// 2. A level that is an exact multiple, such as 20, gives page 2 while it sits in the last
-		// slot of page 1.
-		num = MapProxy.Instance.currentMap.CurrentLevel / length;
+		// 2, and level 20 gives page 1.
+		num = (MapProxy.Instance.currentMap.CurrentLevel - 1) / length;
 		UpdateCurrentModeAndInfo();
 
 	}
@@ -498,7 +497,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 				maxlevel = MapProxy.Instance.currentMap.MaxRescueLevel % length;
 				break;
 		}
-		int currentnum = MapProxy.Instance.currentMap.CurrentLevel / length;
+		int currentnum = (MapProxy.Instance.currentMap.CurrentLevel - 1) / length;
 		// Slot of the current level within its page, from 1 to length; a remainder of 0 means the
 		// last slot, e.g. level 20 with length 10 is slot 10.
 		int currentlevel = MapProxy.Instance.currentMap.CurrentLevel - currentnum * length;

@@ -86,7 +86,7 @@ public class Map
     int currentLevel;
     int price;
     /// <summary>
-    /// Defaults to Bomb, the first enum value, until SetGameMode is called.
+    /// Defaults to Kill, the first enum value, until SetGameMode is called.
     /// </summary>
     GameMode gameMode;
     public int passTime;

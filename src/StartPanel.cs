@@ -28,6 +28,10 @@ public class StartPanel : PanelBase<StartPanel> {
             Hide();
             MenuPanel.Instance.Show();
         }
+        else
+        {
+            Show();
+        }
         AudioSourceManager.Instance.PlayBackGroundMusic(Other.BGM);
 
         GameManager.GameStart();
