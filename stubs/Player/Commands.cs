@@ -22,6 +22,7 @@ namespace ConsolePlayer
             Engine.sceneNames = new List<string> { "Menu", "0", "1", "2", "3" };
             Engine.buildScene = Scenes.Build;
             Engine.LoadNow("Menu");
+            Engine.Step();
         }
 
         public static List<string> Run(string line)
