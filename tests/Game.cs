@@ -86,6 +86,16 @@ public class Game : IDisposable
         get { return GameMgr.Instance.playerCol.transform; }
     }
 
+    public List<GameObject> Roots(string name)
+    {
+        return new List<GameObject>(UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()).FindAll(go => go.name == name);
+    }
+
+    public string Scene
+    {
+        get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; }
+    }
+
     public List<Soldier> Enemies()
     {
         return Soldier.soldiers.FindAll(s => s.team == 2 && s.hp > 0);

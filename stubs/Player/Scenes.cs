@@ -108,7 +108,7 @@ namespace ConsolePlayer
             rotate.Shoot.rectTransform.sizeDelta = new Vector2(200, 200);
             Panel<GamePanel>(canvas, (panel, ui) => Child(Child(ui, "BombProgress"), "imgBombProgress"));
             Panel<PausePanel>(canvas).SensitivitySlider.maxValue = 5;
-            Panel<OverPanel>(canvas);
+            Panel<OverPanel>(canvas).imgRate.gameObject.SetActive(false);
 
             BulletPool bullets = new GameObject("BulletPool").AddComponent<BulletPool>();
             bullets.bullet = Engine.MakeAsset(new GameObject("Bullet"));

@@ -8,7 +8,13 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string name_;
+
+        public virtual string name
+        {
+            get { return name_; }
+            set { name_ = value; }
+        }
         internal bool destroyed;
 
         public static implicit operator bool(Object o)
@@ -244,7 +250,12 @@ namespace UnityEngine
         internal virtual void Reset(GameObject go)
         {
             gameObject = go;
-            name = go.name;
+        }
+
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
         }
 
         public Transform transform
