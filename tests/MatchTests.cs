@@ -98,6 +98,8 @@ public class MatchTests
         GameRoot.teamEnemyNum = 10;
         game.Match(1);
         Assert.Equal(10, game.Mode.enemyNum);
+        game.Do("wait 8");
+        Assert.Contains(game.Enemies(), e => e.hp < 100);
         game.KillEnemies(9);
         Assert.False(game.Mode.gameover);
         game.KillEnemies();
@@ -185,6 +187,7 @@ public class MatchTests
         Assert.Equal(1, Time.timeScale);
         game.Do("click btnPause", "click PausePanel/btnMenu", "wait 0.1");
         Assert.Equal("Menu", game.Scene);
+        Assert.Single(game.Roots("GameRoot"));
         Assert.Equal("3000", game.Text("txtPlayerCoins"));
         Assert.False(StartPanel.Instance.UIGameObject.activeSelf);
     }

@@ -156,8 +156,8 @@ namespace ConsolePlayer
             Soldier soldier = go.AddComponent<Soldier>();
             soldier.team = team;
             Hurtable(go, 0.5f, soldier);
-            Hurtable(Child(go.transform, "Body", 0, 1, 0).gameObject, 0.6f, soldier);
-            Hurtable(Child(go.transform, "Head", 0, 1.8f, 0).gameObject, 0.2f, soldier).tag = "Head";
+            Hurtable(Child(go.transform, "Body", 0, 1, 0).gameObject, 0.7f, soldier);
+            Hurtable(Child(go.transform, "Head", 0, 1.9f, 0).gameObject, 0.2f, soldier).tag = "Head";
             Link(soldier, go.transform);
             return Engine.MakeAsset(go);
         }
