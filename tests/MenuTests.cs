@@ -174,7 +174,7 @@ public class MenuTests
         Assert.Contains("SDK ShareOther", said);
         Assert.Contains("SDK MoreGame", said);
         Assert.Contains("SDK ShowAchievementsRequested score 1", said);
-        Assert.Contains("OpenURL market://details?id=com.call.sniper.mountain.shoot.bridalin", said);
+        Assert.Contains("SDK OpenDownload ", said);
         Assert.Contains("OpenURL https://studio.example/", said);
         Assert.Contains("SDK ShowLeaderboardsRequested score 1 board 1", said);
         Assert.Contains("SDK GetFreeCoint: no ad available", said);

@@ -109,12 +109,10 @@ namespace UnityEngine
     {
         public bool mute;
         public AudioClip clip;
-        public bool isPlaying;
         public AudioClip lastPlayed;
 
         public void Play()
         {
-            isPlaying = true;
             lastPlayed = clip;
         }
 

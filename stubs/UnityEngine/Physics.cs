@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Impulse, VelocityChange }
+    public enum ForceMode { Force, Impulse }
 
     public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
@@ -56,7 +56,7 @@ namespace UnityEngine
                 return;
             if (mode == ForceMode.Force)
                 force *= Time.deltaTime;
-            velocity += mode == ForceMode.VelocityChange ? force : force / mass;
+            velocity += force / mass;
         }
 
         /// <summary>
@@ -202,7 +202,6 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public float stoppingDistance;
         public Vector3 destination;
         public bool isStopped = true;
 
@@ -230,7 +229,7 @@ namespace UnityEngine.AI
             Vector3 target = destination;
             target.y = transform.position.y;
             Vector3 d = target - transform.position;
-            if (d.magnitude <= stoppingDistance)
+            if (d.magnitude == 0)
                 return;
             transform.rotation = Quaternion.LookRotation(d);
             transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
