@@ -82,10 +82,12 @@ public class MatchTests
         Assert.Equal(2, MapProxy.Instance.currentMap.MaxBombLevel);
     }
 
-    [Fact]
-    public void BombLosesWhenThePlayerDies()
+    [Theory]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void BombAndLifeLoseWhenThePlayerDies(int mode)
     {
-        using Game game = new Game().Menu().Match(2);
+        using Game game = new Game().Menu().Match(mode);
         GameMgr.Instance.healthController.ApplyDamage(100);
         Assert.Equal("YOU LOSE", game.Text("txtTitle"));
     }
@@ -132,14 +134,6 @@ public class MatchTests
         Assert.Equal("YOU WIN", game.Text("txtTitle"));
         Assert.Equal("8", game.Text("txtKilled"));
         Assert.Equal(2, MapProxy.Instance.currentMap.MaxLifeLevel);
-    }
-
-    [Fact]
-    public void LifeLosesWhenThePlayerDies()
-    {
-        using Game game = new Game().Menu().Match(3);
-        GameMgr.Instance.healthController.ApplyDamage(100);
-        Assert.Equal("YOU LOSE", game.Text("txtTitle"));
     }
 
     [Fact]

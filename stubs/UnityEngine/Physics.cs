@@ -48,7 +48,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public float mass = 1;
         public bool isKinematic;
-        public bool useGravity = true;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -74,8 +73,7 @@ namespace UnityEngine
         {
             if (isKinematic)
                 return;
-            if (useGravity)
-                velocity.y -= 9.81f * Time.deltaTime;
+            velocity.y -= 9.81f * Time.deltaTime;
             Vector3 p = transform.position + velocity * Time.deltaTime;
             if (p.y <= 0 && velocity.y <= 0)
             {
