@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Walks the player by the joystick, jumps, crouches, and rides a ParkourTrigger to its
-/// endPosition. The ground is where the last climb ended.
+/// endPosition. It stands on the collider of the Default layer under it, else on y = 0.
 /// </summary>
 public class MoveController : MonoBehaviour
 {
@@ -23,7 +23,6 @@ public class MoveController : MonoBehaviour
     {
         Instance = this;
         standHeight = head.localPosition.y;
-        ground = transform.position.y;
     }
 
     void Update()
@@ -33,13 +32,14 @@ public class MoveController : MonoBehaviour
             transform.position = Vector3.MoveTowards(transform.position, parkour.endPosition, parkour.speed * Time.deltaTime);
             if ((transform.position - parkour.endPosition).sqrMagnitude < 0.0001f)
             {
-                ground = parkour.endPosition.y;
                 parkour = null;
             }
             return;
         }
         Vector2 input = TouchMove.Instance.moveJoys.direction;
         transform.Translate(new Vector3(input.x, 0, input.y) * speed * Time.deltaTime);
+        RaycastHit hit;
+        ground = Physics.Raycast(transform.position + Vector3.up * 0.25f, -Vector3.up, out hit, 100, 1) ? hit.point.y : 0;
         if (vy != 0 || transform.position.y > ground)
         {
             vy -= 9.81f * Time.deltaTime;

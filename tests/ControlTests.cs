@@ -37,6 +37,18 @@ public class ControlTests
     }
 
     [Fact]
+    public void AfterAClimbThePlayerStandsOnTheLedgeThenWalksOffItToAHostage()
+    {
+        using Game game = new Game().Menu().Match(4);
+        Hostage right = game.Roots("Hostage(Clone)").Find(h => h.transform.position.x > 0).GetComponent<Hostage>();
+        game.Do("down TouchMove 300 300", "drag TouchMove 337 393", "wait 2", "up TouchMove 337 393", "wait 2");
+        Assert.Equal(new Vector3(4, 3, 10), game.Player.position);
+        game.Do("down TouchMove 300 300", "drag TouchMove 337 393", "wait 3");
+        Assert.Equal(0, game.Player.position.y);
+        Assert.True(right.secure);
+    }
+
+    [Fact]
     public void DragTurnsTheBodyAndTheViewWithinLimits()
     {
         using Game game = new Game().Menu().Match(2);

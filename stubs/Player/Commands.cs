@@ -144,16 +144,21 @@ namespace ConsolePlayer
 
         static void Show(List<string> output)
         {
+            List<string> images = new List<string>();
             List<string> buttons = new List<string>();
             foreach (GameObject go in Active())
             {
                 Text text = go.GetComponent<Text>();
                 if (text != null && text.text != "")
                     output.Add(go.name + ": " + text.text);
+                Image image = go.GetComponent<Image>();
+                if (image != null && image.enabled)
+                    images.Add(image.fillAmount < 1 ? go.name + " " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : go.name);
                 Button b = go.GetComponent<Button>();
                 if (b != null)
                     buttons.Add(b.interactable ? go.name : go.name + "(off)");
             }
+            output.Add("images: " + string.Join(" ", images));
             output.Add("buttons: " + string.Join(" ", buttons));
         }
     }

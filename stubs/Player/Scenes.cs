@@ -88,6 +88,7 @@ namespace ConsolePlayer
             step.radius = 1;
             parkour.endPosition = new Vector3(4, 3, 10);
             parkour.climb = true;
+            Add<Surface>(null, "Ledge", 4, 1, 10).gameObject.AddComponent<Collider>().radius = 2;
             Add<Surface>(null, "Rock", -6, 1, 12).gameObject.AddComponent<Collider>().radius = 1.5f;
 
             Transform canvas = new GameObject("Canvas").transform;
@@ -97,10 +98,12 @@ namespace ConsolePlayer
             Add<Text>(hud.transform.FindChild("btnReload"), "txtAmmo");
             Add<Text>(hud.transform.FindChild("btnGrenade"), "txtGrenade");
             Link(hud, hud.transform);
-            hud.AimpointRed.gameObject.SetActive(false);
+            hud.AimpointRed.gameObject.AddComponent<Image>().gameObject.SetActive(false);
+            hud.Snipe.AddComponent<Image>();
             hud.CameraSlider.value = 0.5f;
             TouchMove move = Add<TouchMove>(canvas, "TouchMove");
-            move.moveJoys = Add<Joystick>(Child(move.transform, "JoystickBG"), "Joystick");
+            move.moveJoys = Add<Joystick>(Add<Image>(move.transform, "JoystickBG").transform, "Joystick");
+            move.moveJoys.gameObject.AddComponent<Image>();
             move.moveJoys.transform.parent.gameObject.SetActive(false);
             TouchRotate rotate = Add<TouchRotate>(canvas, "TouchRotate");
             rotate.touch = Add<Image>(rotate.transform, "touch");
@@ -108,7 +111,7 @@ namespace ConsolePlayer
             rotate.Shoot.rectTransform.sizeDelta = new Vector2(200, 200);
             Panel<GamePanel>(canvas, (panel, ui) => Child(Child(ui, "BombProgress"), "imgBombProgress"));
             Panel<PausePanel>(canvas).SensitivitySlider.maxValue = 5;
-            Panel<OverPanel>(canvas).imgRate.gameObject.SetActive(false);
+            Panel<OverPanel>(canvas, (panel, ui) => Nest(Child(ui, "imgRate"), "btnClose btnRate")).imgRate.gameObject.SetActive(false);
 
             BulletPool bullets = new GameObject("BulletPool").AddComponent<BulletPool>();
             bullets.bullet = Engine.MakeAsset(new GameObject("Bullet"));
