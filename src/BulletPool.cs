@@ -109,6 +109,9 @@ public class BulletPool : MonoBehaviour
         Vector3 startPos = go.transform.position;
         while (timer < t)
         {
+            // A bullet destroyed to make room in a full pool ends its flight here.
+            if (!go)
+                yield break;
             // The lerp fraction timer/t stays below 1, so the last frame may stop just short of
             // endPos before the bullet is deactivated.
             go.transform.position = Vector3.Lerp(startPos, endPos, timer/t);
@@ -123,6 +126,8 @@ public class BulletPool : MonoBehaviour
         float timer = 0;
         while (timer < t)
         {
+            if (!go)
+                yield break;
             // Moves at 200 units per second along the bullet's own forward axis.
             go.Translate(Vector3.forward*200*Time.deltaTime);
             timer += Time.deltaTime;

@@ -76,8 +76,8 @@ public class Hostage : DamageBase
     public override void ApplyDamage(float damage, Vector3 attackDir, Vector3 attackerPos, Transform attacker,bool isPlayer,bool isExplosion)
     {
         hp -= damage;
-        // Death triggers at zero HP or below. Further hits after death call Dethed again.
-        if (hp <= 0)
+        // Death triggers on the hit that takes HP to zero or below; later hits do not call Dethed again.
+        if (hp <= 0 && hp + damage > 0)
         {
             ani.enabled = false;
             foreach (var item in rigs)

@@ -230,6 +230,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 			{
 				MapProxy.Instance.currentMap.CurrentLevel = num * length + i+1;
 				imgCurrentLevel.transform.position = go.transform.position;
+				imgCurrentLevel.gameObject.SetActive(true);
 				break;
 			}
 		}
@@ -335,17 +336,17 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		switch (MapProxy.Instance.currentMap.Mode)
 		{
 			case GameMode.Kill:
-				// Each mode passes a different offset added to the map Id as the second argument.
-				GameManager.ShowLeaderboardsRequested(MapProxy.Instance.currentMap.MaxKillLevel,MapProxy.Instance.currentMap.Id+1);
+				// Each map has four boards, one for each mode with levels, so no two map and mode pairs share one.
+				GameManager.ShowLeaderboardsRequested(MapProxy.Instance.currentMap.MaxKillLevel,MapProxy.Instance.currentMap.Id*4+1);
 				break;
 			case GameMode.Bomb:
-				GameManager.ShowLeaderboardsRequested(MapProxy.Instance.currentMap.MaxBombLevel,MapProxy.Instance.currentMap.Id+2);
+				GameManager.ShowLeaderboardsRequested(MapProxy.Instance.currentMap.MaxBombLevel,MapProxy.Instance.currentMap.Id*4+2);
 				break;
 			case GameMode.Life:
-				GameManager.ShowLeaderboardsRequested(MapProxy.Instance.currentMap.MaxLifeLevel,MapProxy.Instance.currentMap.Id+3);
+				GameManager.ShowLeaderboardsRequested(MapProxy.Instance.currentMap.MaxLifeLevel,MapProxy.Instance.currentMap.Id*4+3);
 				break;
 			case GameMode.Rescue:
-				GameManager.ShowLeaderboardsRequested(MapProxy.Instance.currentMap.MaxRescueLevel,MapProxy.Instance.currentMap.Id+4);
+				GameManager.ShowLeaderboardsRequested(MapProxy.Instance.currentMap.MaxRescueLevel,MapProxy.Instance.currentMap.Id*4+4);
 				break;
 		}
 	}
@@ -473,7 +474,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 	}
 
 	/// <summary>
-	/// Redraws the level page. Pages below the current level's page are all open, pages above are
+	/// Redraws the level page. Pages below the best level's page are all open, pages above are
 	/// all locked, and on that page slots up to maxlevel are open.
 	/// </summary>
 	private void UpdateCurrentMapLevel()
@@ -483,20 +484,22 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		switch (MapProxy.Instance.currentMap.Mode)
 		{
 			case GameMode.Kill:
-				// Reduces the best level to a slot within its page; for example, with length 10, a
-				// best level of 23 gives slot 3.
-				maxlevel = MapProxy.Instance.currentMap.MaxKillLevel % length;
+				maxlevel = MapProxy.Instance.currentMap.MaxKillLevel;
 				break;
 			case GameMode.Bomb:
-				maxlevel = MapProxy.Instance.currentMap.MaxBombLevel % length;
+				maxlevel = MapProxy.Instance.currentMap.MaxBombLevel;
 				break;
 			case GameMode.Life:
-				maxlevel = MapProxy.Instance.currentMap.MaxLifeLevel % length;
+				maxlevel = MapProxy.Instance.currentMap.MaxLifeLevel;
 				break;
 			case GameMode.Rescue:
-				maxlevel = MapProxy.Instance.currentMap.MaxRescueLevel % length;
+				maxlevel = MapProxy.Instance.currentMap.MaxRescueLevel;
 				break;
 		}
+		// Splits the best level into its page and its slot on that page; for example, with length
+		// 10, a best level of 23 gives page 2 and slot 3.
+		int maxnum = (maxlevel - 1) / length;
+		maxlevel -= maxnum * length;
 		int currentnum = (MapProxy.Instance.currentMap.CurrentLevel - 1) / length;
 		// Slot of the current level within its page, from 1 to length; a remainder of 0 means the
 		// last slot, e.g. level 20 with length 10 is slot 10.
@@ -505,13 +508,13 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		{
 			currentlevel = length;
 		}
-		// A remainder of 0, which also covers a best level of 0, opens the whole page.
+		// A best level of 0 opens the whole page.
 		if (maxlevel == 0)
 		{
 			maxlevel = length;
 		}
 		// The highlight is shown only on the page that holds the current level.
-		if (currentnum == num)
+		if (maxnum == num)
 		{
 			for (int i = 0; i < length; i++)
 			{
@@ -527,16 +530,16 @@ public class LevelPanel : PanelBase<LevelPanel> {
 					imgLockeds[i].gameObject.SetActive(true);
 				}
 			}
-			imgCurrentLevel.gameObject.SetActive(true);
+			imgCurrentLevel.gameObject.SetActive(currentnum == num);
 		}
-		else if (currentnum > num)
+		else if (maxnum > num)
 		{
 			for (int i = 0; i < length; i++)
 			{
 				txtLevels[i].text = (num * length + i + 1) + "";
 				btnLevels[i].interactable = true;
 				imgLockeds[i].gameObject.SetActive(false);
-				imgCurrentLevel.gameObject.SetActive(false);
+				imgCurrentLevel.gameObject.SetActive(currentnum == num);
 			}
 		}
 		else
@@ -546,7 +549,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 				txtLevels[i].text = (num * length + i + 1) + "";
 				btnLevels[i].interactable = false ;
 				imgLockeds[i].gameObject.SetActive(true);
-				imgCurrentLevel.gameObject.SetActive(false);
+				imgCurrentLevel.gameObject.SetActive(currentnum == num);
 			}
 		}
 		// Currentlevel is always 1..length here, so the index stays in range whatever page is

@@ -12,6 +12,7 @@ public class TouchItem
     public Vector2 LastPos;
 
     public bool isShoot;
+    public int pointerId;
 
     MouseController _playerBady;
     MouseController _playerHealth;
@@ -28,6 +29,7 @@ public class TouchItem
         InputY = 0;
         // Resetting LastPos makes the first drag delta start at this finger's touch point.
         LastPos = eventData.position;
+        pointerId = eventData.pointerId;
 
         isShoot = TouchRotate.Instance.OnClickShoot(eventData.position);
     }

@@ -90,9 +90,10 @@ public class TouchRotate : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,I
 
     public void OnPointerUp(PointerEventData eventData)
     {
+        // A lift is matched to its finger by pointer id, so a finger that was ignored on press frees no slot.
         if (touchItem1 != null && touchItem2 != null)
         {
-            if (Vector2.SqrMagnitude(eventData.position - touchItem1.LastPos) <= Vector2.SqrMagnitude(eventData.position - touchItem2.LastPos))
+            if (eventData.pointerId == touchItem1.pointerId)
             {
                 touchItem1.OnPointerUp(eventData);
                 // When finger one lifts, finger two moves into slot one, so slot two is only ever
@@ -100,13 +101,13 @@ public class TouchRotate : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,I
                 touchItem1 = touchItem2;
                 touchItem2 = null;
             }
-            else
+            else if (eventData.pointerId == touchItem2.pointerId)
             {
                 touchItem2.OnPointerUp(eventData);
                 touchItem2 = null;
             }
         }
-        else if (touchItem1 != null && touchItem2 == null)
+        else if (touchItem1 != null && touchItem2 == null && eventData.pointerId == touchItem1.pointerId)
         {
             touchItem1.OnPointerUp(eventData);
             touchItem1 = null;
@@ -134,6 +135,9 @@ public class TouchRotate : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,I
     {
         isShoot = false;
         enabled = false;
+        // A finger lifted while disabled sends no pointer up, so its slot is freed here.
+        touchItem1 = null;
+        touchItem2 = null;
         InputX = 0;
         InputY = 0;
     }

@@ -58,6 +58,14 @@ public class ControlTests
         game.Do("drag TouchRotate 600 -5000", "up TouchRotate 600 -5000");
         Transform head = MoveController.Instance.head;
         Assert.Equal((float)System.Math.Sin(-60 * Mathf.Deg2Rad), head.forward.y, 3);
+
+        // A third finger is ignored on press, so its lift frees neither the shooting nor the turning finger.
+        game.Do("down TouchRotate 1700 300 1", "down TouchRotate 500 500 2", "down TouchRotate 1690 300 3", "up TouchRotate 1690 300 3");
+        Assert.True(TouchRotate.Instance.isShoot);
+        game.Do("up TouchRotate 500 500 2");
+        Assert.True(TouchRotate.Instance.isShoot);
+        game.Do("up TouchRotate 1700 300 1");
+        Assert.False(TouchRotate.Instance.isShoot);
     }
 
     [Fact]

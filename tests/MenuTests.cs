@@ -136,6 +136,12 @@ public class MenuTests
         Assert.False(game.Active("btnLevel2"));
         game.Do("click btnLevelPre", "click btnLevel4");
         Assert.Equal(4, MapProxy.Instance.currentMap.CurrentLevel);
+        // An earlier level chosen keeps the levels up to the best, 11, open.
+        game.Do(reopen);
+        Assert.True(game.Active("btnLevel10"));
+        game.Do("click btnLevelNext");
+        Assert.True(game.Active("btnLevel1"));
+        Assert.False(game.Active("btnLevel2"));
 
         game.Do("click btnMode1", "click btnSubEnemyNum", "click btnAddTime");
         Assert.Equal("Destroy 15 enemies in 125 sec", game.Text("txtTeamDes"));
@@ -168,6 +174,7 @@ public class MenuTests
         using Game game = new Game().Menu();
         game.Do("click MenuPanel/btnRate", "click MenuPanel/btnShare", "click MenuPanel/btnMore", "click MenuPanel/btnAchv",
             "click MenuPanel/btnGame1", "click MenuPanel/btnOpenWeb", "click MenuPanel/btnPlay", "click btnSceneNext", "click LevelPanel/btnRank",
+            "click LevelPanel/btnBack", "click MenuPanel/btnPlay", "click btnMap1", "click btnSceneNext", "click btnMode2", "click LevelPanel/btnRank",
             "click LevelPanel/btnShop", "click btnGetCoins");
         string said = game.console.ToString();
         Assert.Contains("OpenURL market://details?id=com.example.sniper.game", said);
@@ -177,6 +184,7 @@ public class MenuTests
         Assert.Contains("SDK OpenDownload ", said);
         Assert.Contains("OpenURL https://studio.example/", said);
         Assert.Contains("SDK ShowLeaderboardsRequested score 1 board 1", said);
+        Assert.Contains("SDK ShowLeaderboardsRequested score 1 board 6", said);
         Assert.Contains("SDK GetFreeCoint: no ad available", said);
         Assert.Equal(3000, PlayerProxy.Instance.Coins);
 

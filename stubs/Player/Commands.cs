@@ -11,7 +11,7 @@ namespace ConsolePlayer
 {
     public static class Commands
     {
-        public const string Help = "commands: click NAME | click Panel/NAME | down|drag|up NAME X Y | wait SECONDS | show | quit";
+        public const string Help = "commands: click NAME | click Panel/NAME | down|drag|up NAME X Y [FINGER] | wait SECONDS | show | quit";
 
         /// <summary>
         /// Starts the game in the scene "Menu", build index 0.
@@ -41,10 +41,10 @@ namespace ConsolePlayer
                         button.onClick.Invoke();
                     Engine.Step();
                     break;
-                case "down" when words.Length == 4:
-                case "drag" when words.Length == 4:
-                case "up" when words.Length == 4:
-                    if (!Pointer(words[0], words[1], new Vector2(Number(words[2]), Number(words[3]))))
+                case "down" when words.Length == 4 || words.Length == 5:
+                case "drag" when words.Length == 4 || words.Length == 5:
+                case "up" when words.Length == 4 || words.Length == 5:
+                    if (!Pointer(words[0], words[1], new Vector2(Number(words[2]), Number(words[3])), words.Length == 5 ? (int)Number(words[4]) : 0))
                         output.Add("no active handler on " + words[1]);
                     Engine.Step();
                     break;
@@ -111,11 +111,11 @@ namespace ConsolePlayer
         }
 
         /// <summary>
-        /// Sends the pointer event to the first enabled handler on the object or its parents.
+        /// Sends the pointer event of finger pointerId to the first enabled handler on the object or its parents.
         /// </summary>
-        static bool Pointer(string kind, string name, Vector2 position)
+        static bool Pointer(string kind, string name, Vector2 position, int pointerId)
         {
-            PointerEventData data = new PointerEventData { position = position };
+            PointerEventData data = new PointerEventData { position = position, pointerId = pointerId };
             foreach (GameObject go in Active())
             {
                 if (go.name != name)

@@ -40,6 +40,7 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position;
+        public int pointerId;
     }
 
     public interface IPointerDownHandler
