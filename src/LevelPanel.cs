@@ -513,7 +513,8 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		{
 			maxlevel = length;
 		}
-		// The highlight is shown only on the page that holds the current level.
+		// Locks follow the best level's page; the highlight is shown only on the page that holds
+		// the current level.
 		if (maxnum == num)
 		{
 			for (int i = 0; i < length; i++)
