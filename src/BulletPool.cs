@@ -71,7 +71,7 @@ public class BulletPool : MonoBehaviour
     /// <summary>
     /// Same as the overload above, but aims the bullet by a forward vector instead of a rotation.
     /// </summary>
-    public void GetBullet(Vector3 pos, Vector3 forwad, Vector3 endPos, float t, bool targetPos = true)
+    public void GetBullet(Vector3 pos, Vector3 forward, Vector3 endPos, float t, bool targetPos = true)
     {
         GameObject go = null;
         for (int i = 0; i < bulletList.Count; i++)
@@ -94,7 +94,7 @@ public class BulletPool : MonoBehaviour
             bulletList.Add(go);
         }
         go.transform.position = pos;
-        go.transform.forward = forwad;
+        go.transform.forward = forward;
         go.SetActive(true);
         if(targetPos)
             StartCoroutine(MoveBullet(go, endPos, t));

@@ -8,26 +8,26 @@ public class Explosion : MonoBehaviour
     /// </summary>
     public static void NewExplosion(float radius, float force, float damage, Vector3 pos)
     {
-        Collider[] hitcolliders = Physics.OverlapSphere(pos, radius);
+        Collider[] hitColliders = Physics.OverlapSphere(pos, radius);
 
-        foreach (var hit in hitcolliders)
+        foreach (var col in hitColliders)
         {
-            Vector3 dir = hit.transform.position - pos;
+            Vector3 dir = col.transform.position - pos;
             Ray ray = new Ray(pos, dir);
-            RaycastHit Hit;
-            if (Physics.Raycast(ray, out Hit, radius))
+            RaycastHit hit;
+            if (Physics.Raycast(ray, out hit, radius))
             {
-                if (Hit.collider.GetComponent<Rigidbody>() != null && Hit.collider.tag != "Player")
+                if (hit.collider.GetComponent<Rigidbody>() != null && hit.collider.tag != "Player")
                 {
-                    Hit.collider.GetComponent<Rigidbody>().AddForce(dir.normalized * force, ForceMode.Impulse);
+                    hit.collider.GetComponent<Rigidbody>().AddForce(dir.normalized * force, ForceMode.Impulse);
                 }
 
-                if (Hit.collider.GetComponent<HealthController>() != null)
+                if (hit.collider.GetComponent<HealthController>() != null)
                 {
                     // Fraction of full damage by distance. For example, radius 10 and a hit at 4
                     // gives 0.6.
-                    float Dmg = (radius - Hit.distance) / radius;
-                    Hit.collider.GetComponent<HealthController>().ExplosionDamage(Dmg * damage, Dmg, pos);
+                    float fraction = (radius - hit.distance) / radius;
+                    hit.collider.GetComponent<HealthController>().ExplosionDamage(fraction * damage, fraction, pos);
                 }
             }
         }

@@ -207,7 +207,7 @@ public class GameMgr : MonoBehaviour
         gameControll.PlayDie();
     }
 
-    public void PlayerUesMedikit()
+    public void PlayerUseMedikit()
     {
         // Consumes a medikit only when one is available; otherwise HP and UI stay unchanged.
         if (PlayerProxy.Instance.GetOneMedikit())

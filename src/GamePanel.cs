@@ -40,7 +40,7 @@ public class GamePanel : PanelBase<GamePanel>
     void OnBtnMedikitClick()
     {
         AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick);
-        GameMgr.Instance.PlayerUesMedikit();
+        GameMgr.Instance.PlayerUseMedikit();
     }
 
     public void UpdateBombProgress(float percent)

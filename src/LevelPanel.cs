@@ -96,7 +96,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 	public override void Awake()
 	{
 		base.Awake();
-		RegisterBtn(btnPlay,OnbtnPlayClick);
+		RegisterBtn(btnPlay,OnBtnPlayClick);
 		RegisterBtn(btnSceneNext,OnBtnSceneNextClick);
 		RegisterBtn(btnBack, OnBtnBackClick);
 		RegisterBtn(btnGetFreeCoins, OnBtnGetFreeCoinsClick);
@@ -112,10 +112,10 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		RegisterBtn(btnMode2, OnBtnModeClick,2);
 		RegisterBtn(btnMode3, OnBtnModeClick,3);
 		RegisterBtn(btnMode4, OnBtnModeClick,4);
-		RegisterBtn(btnAddEnemyNum,OnBtnAddorSubEnemyNum,true);
-		RegisterBtn(btnSubEnemyNum,OnBtnAddorSubEnemyNum,false);
-		RegisterBtn(btnAddTime,OnBtnAddorSubTime,true);
-		RegisterBtn(btnSubTime,OnBtnAddorSubTime,false);
+		RegisterBtn(btnAddEnemyNum,OnBtnAddOrSubEnemyNum,true);
+		RegisterBtn(btnSubEnemyNum,OnBtnAddOrSubEnemyNum,false);
+		RegisterBtn(btnAddTime,OnBtnAddOrSubTime,true);
+		RegisterBtn(btnSubTime,OnBtnAddOrSubTime,false);
 		RegisterBtn(btnMore,OnBtnMoreClick);
 		RegisterBtn(btnMap0, OnBtnMapClick, 0);
 		RegisterBtn(btnMap1, OnBtnMapClick, 1);
@@ -265,7 +265,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		ShowGameLevel();
 	}
 
-	private void OnbtnPlayClick()
+	private void OnBtnPlayClick()
 	{
 		AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick); 
 		GameManager.LoadGame();
@@ -285,7 +285,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 	/// <summary>
 	/// The enemy count is floored at 10 only when decreasing; increases have no ceiling.
 	/// </summary>
-	private void OnBtnAddorSubEnemyNum(bool isAdd)
+	private void OnBtnAddOrSubEnemyNum(bool isAdd)
 	{
 		if (isAdd)
 		{
@@ -303,7 +303,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 	/// <summary>
 	/// Time moves in 5 s steps and is floored at 60 s only when decreasing.
 	/// </summary>
-	private void OnBtnAddorSubTime(bool isAdd)
+	private void OnBtnAddOrSubTime(bool isAdd)
 	{
 		if (isAdd)
 		{

@@ -32,7 +32,7 @@ public class MenuPanel : PanelBase<MenuPanel> {
 	public Text txtPlayerGrenade;	
 	#endregion
 
-	private bool fristShow = true;
+	private bool firstShow = true;
 
 	public override void Awake()
 	{

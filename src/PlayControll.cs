@@ -73,9 +73,9 @@ public class PlayControll : MonoBehaviour
 
         // Assigning a new event replaces every listener already on onValueChanged, including any
         // set in the Inspector.
-        Slider.SliderEvent aa = new Slider.SliderEvent();
-        aa.AddListener(CameraFovChanage);
-        CameraSlider.onValueChanged = aa;
+        Slider.SliderEvent fovChanged = new Slider.SliderEvent();
+        fovChanged.AddListener(CameraFovChange);
+        CameraSlider.onValueChanged = fovChanged;
     }
 
     void Start()
@@ -117,7 +117,7 @@ public class PlayControll : MonoBehaviour
 
         if (WeaponsManager.Instance.CurrentWeapon.snipe)
         {
-            // This is the inverse of the mapping in CameraFovChanage: fov 60 gives 0, fov 10 gives
+            // This is the inverse of the mapping in CameraFovChange: fov 60 gives 0, fov 10 gives
             // 1, and fov 35 gives 0.5.
             CameraSlider.value = Mathf.InverseLerp(60, 10, WeaponsManager.Instance.CurrentWeapon.zoomFov);
         }
@@ -139,7 +139,7 @@ public class PlayControll : MonoBehaviour
     }
 
     //function being called when the slider gets changed...
-    public void CameraFovChanage(float f)
+    public void CameraFovChange(float f)
     {
         cameraf = CameraSlider.value;
         // TouchItem divides drag input by cameraf * 3 while aiming, so 0 is raised to 0.1.

@@ -18,7 +18,7 @@ public class Set
     public Set()
     {
         this.musicMute=UitlPlayerPrefabs.PlayerPrefs.GetBool(CONST_MUSIC, Data.SetMusicMute);
-        this.soundMute = UitlPlayerPrefabs.PlayerPrefs.GetBool(CONST_SOUND, Data.SetSoundMut);
+        this.soundMute = UitlPlayerPrefabs.PlayerPrefs.GetBool(CONST_SOUND, Data.SetSoundMute);
         this.sensitivity = UitlPlayerPrefabs.PlayerPrefs.GetFloat(CONST_SENSITIVITY, Data.Sensitivity);
         // Counter that starts at 0 when no value has been saved.
         this.showRateNum = UitlPlayerPrefabs.PlayerPrefs.GetInt(CONST_SHOWRATENUM, 0);

@@ -22,7 +22,7 @@ public class ShopPanel : PanelBase<ShopPanel> {
     public Text txtGrenadeNum;
     public Text txtCoinGrenade;
 
-    int MedititNum = 1;
+    int MedikitNum = 1;
     int GrenadeNum = 1;
     public override void Awake()
     {
@@ -30,9 +30,9 @@ public class ShopPanel : PanelBase<ShopPanel> {
         btnGetBullets.onClick.AddListener(OnBtnGetBulletsClick);
         btnGetCoins.onClick.AddListener(OnBtnGetCoinsClick);
         btnShopClose.onClick.AddListener(OnBtnShopClose);
-        btnShopMeditit.onClick.AddListener(OnBtnShopMedititClick);
-        btnSubMeditit.onClick.AddListener(() => { OnBtnSubAndAddMedititClick(false); });
-        btnAddMeditit.onClick.AddListener(() => { OnBtnSubAndAddMedititClick(true); });
+        btnShopMeditit.onClick.AddListener(OnBtnShopMedikitClick);
+        btnSubMeditit.onClick.AddListener(() => { OnBtnSubAndAddMedikitClick(false); });
+        btnAddMeditit.onClick.AddListener(() => { OnBtnSubAndAddMedikitClick(true); });
         btnShopGrenade.onClick.AddListener(OnBtnShopGrenadeClick);
         btnSubGrenade.onClick.AddListener(() => { OnBtnSubAndAddGrenadeClick(false); });
         btnAddGrenade.onClick.AddListener(() => { OnBtnSubAndAddGrenadeClick(true); });
@@ -52,16 +52,16 @@ public class ShopPanel : PanelBase<ShopPanel> {
         AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick);
         Hide();
     }
-    void OnBtnSubAndAddMedititClick(bool isAdd)
+    void OnBtnSubAndAddMedikitClick(bool isAdd)
     {
         AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick);
         if (isAdd)
         {
             // Raising the count is allowed only if the player can afford the next unit. For
             // example, with 900 coins the count can reach 3 but not 4.
-            if (PlayerProxy.Instance.Coins >= (MedititNum + 1) * 300)
+            if (PlayerProxy.Instance.Coins >= (MedikitNum + 1) * 300)
             {
-                MedititNum += 1;
+                MedikitNum += 1;
             }
             else
             {
@@ -73,21 +73,21 @@ public class ShopPanel : PanelBase<ShopPanel> {
         else
         {
             btnAddMeditit.interactable = true;
-            MedititNum -= 1;
-            if (MedititNum < 1)
-                MedititNum = 1;
+            MedikitNum -= 1;
+            if (MedikitNum < 1)
+                MedikitNum = 1;
         }
-        txtMedititNum.text = MedititNum.ToString();
-        txtCoinMedikits.text = (MedititNum * 300).ToString();
+        txtMedititNum.text = MedikitNum.ToString();
+        txtCoinMedikits.text = (MedikitNum * 300).ToString();
     }
-    void OnBtnShopMedititClick()
+    void OnBtnShopMedikitClick()
     {
         AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick);
         // The purchase goes ahead only when GetCoins returns true. The count labels are then
         // refreshed on whichever panel is open, checked in the order level, weapon, menu.
-        if (PlayerProxy.Instance.GetCoins(MedititNum*300))
+        if (PlayerProxy.Instance.GetCoins(MedikitNum * 300))
         {
-            PlayerProxy.Instance.AddMedikit(MedititNum);
+            PlayerProxy.Instance.AddMedikit(MedikitNum);
             if (LevelPanel.Instance.UIGameObject.activeSelf)
             {
                 LevelPanel.Instance.txtPlayerMedikit.text = PlayerProxy.Instance.Medikit.ToString();
@@ -167,8 +167,8 @@ public class ShopPanel : PanelBase<ShopPanel> {
         base.Show();
         // Price labels are refreshed on open, but the quantity labels are set only by the plus and
         // minus handlers.
-        txtCoinMedikits.text = (MedititNum * 300).ToString();
-        txtCoinGrenade.text = (GrenadeNum*300).ToString();
+        txtCoinMedikits.text = (MedikitNum * 300).ToString();
+        txtCoinGrenade.text = (GrenadeNum * 300).ToString();
     }
     /// <summary>
     /// Both branches open the shop the same way and differ only in the log line.

@@ -14,12 +14,12 @@ public class TouchItem
     public bool isShoot;
     public int pointerId;
 
-    MouseController _playerBady;
+    MouseController _playerBody;
     MouseController _playerHealth;
 
-    public TouchItem(MouseController playerBady, MouseController playerHealth)
+    public TouchItem(MouseController playerBody, MouseController playerHealth)
     {
-        _playerBady = playerBady;
+        _playerBody = playerBody;
         _playerHealth = playerHealth;
     }
 
@@ -58,7 +58,7 @@ public class TouchItem
             InputY = -(LastPos.y - eventData.position.y) * TouchRotate.Instance.f;
         }
 
-        _playerBady.PlayerRotate(InputX, InputY);
+        _playerBody.PlayerRotate(InputX, InputY);
         _playerHealth.PlayerRotate(InputX, InputY);
 
         // Input is delta-based, so LastPos must be updated only after it is used.
