@@ -59,7 +59,7 @@ public class ShopPanel : PanelBase<ShopPanel> {
         {
             // Raising the count is allowed only if the player can afford the next unit. For
             // example, with 900 coins the count can reach 3 but not 4.
-            if (PlayerProxy.Instance.Coins >= (MedikitNum + 1) * 300)
+            if (PlayerProxy.Instance.Coins >= (MedikitNum + 1) * Data.MedikitPrice)
             {
                 MedikitNum += 1;
             }
@@ -78,14 +78,14 @@ public class ShopPanel : PanelBase<ShopPanel> {
                 MedikitNum = 1;
         }
         txtMedititNum.text = MedikitNum.ToString();
-        txtCoinMedikits.text = (MedikitNum * 300).ToString();
+        txtCoinMedikits.text = (MedikitNum * Data.MedikitPrice).ToString();
     }
     void OnBtnShopMedikitClick()
     {
         AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick);
         // The purchase goes ahead only when GetCoins returns true. The count labels are then
         // refreshed on whichever panel is open, checked in the order level, weapon, menu.
-        if (PlayerProxy.Instance.GetCoins(MedikitNum * 300))
+        if (PlayerProxy.Instance.GetCoins(MedikitNum * Data.MedikitPrice))
         {
             PlayerProxy.Instance.AddMedikit(MedikitNum);
             if (LevelPanel.Instance.UIGameObject.activeSelf)
@@ -116,7 +116,7 @@ public class ShopPanel : PanelBase<ShopPanel> {
         {
             // Same affordability rule as medkits: (count + 1) * 300 must not exceed the player's
             // coins.
-            if (PlayerProxy.Instance.Coins >= (GrenadeNum + 1) * 300)
+            if (PlayerProxy.Instance.Coins >= (GrenadeNum + 1) * Data.GrenadePrice)
             {
                 GrenadeNum += 1;
             }
@@ -133,12 +133,12 @@ public class ShopPanel : PanelBase<ShopPanel> {
                 GrenadeNum = 1;
         }
         txtGrenadeNum.text = GrenadeNum.ToString();
-        txtCoinGrenade.text = (GrenadeNum * 300).ToString();
+        txtCoinGrenade.text = (GrenadeNum * Data.GrenadePrice).ToString();
     }
     void OnBtnShopGrenadeClick()
     {
         AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick);
-        if (PlayerProxy.Instance.GetCoins(GrenadeNum * 300))
+        if (PlayerProxy.Instance.GetCoins(GrenadeNum * Data.GrenadePrice))
         {
             PlayerProxy.Instance.AddGrenade(GrenadeNum);
             if (LevelPanel.Instance.UIGameObject.activeSelf)
@@ -167,8 +167,8 @@ public class ShopPanel : PanelBase<ShopPanel> {
         base.Show();
         // Price labels are refreshed on open, but the quantity labels are set only by the plus and
         // minus handlers.
-        txtCoinMedikits.text = (MedikitNum * 300).ToString();
-        txtCoinGrenade.text = (GrenadeNum * 300).ToString();
+        txtCoinMedikits.text = (MedikitNum * Data.MedikitPrice).ToString();
+        txtCoinGrenade.text = (GrenadeNum * Data.GrenadePrice).ToString();
     }
     /// <summary>
     /// Both branches open the shop the same way and differ only in the log line.

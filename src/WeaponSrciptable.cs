@@ -46,7 +46,7 @@ public class Weapon{
         // is always unlocked and equipped.
         this.id = 50;
         this.weaponName = name;
-        this.price = 300;
+        this.price = Data.GrenadePrice;
         this.fireRate = Data.grenadeFireRate;
         this.range = Data.grenadeRange;
         this.damage = Data.grenadeDamage;
