@@ -64,13 +64,13 @@ public class BombObject : MonoBehaviour
                 // completion a second time.
                 this.enabled = false;
 
-                base.gameObject.GetComponent<MapMarker>().OnDie();
+                gameObject.GetComponent<MapMarker>().OnDie();
 
                 if (BombClearOver != null)
                 {
                      BombClearOver();
                 }
-                Destroy(base.gameObject);
+                Destroy(gameObject);
             }
         }
     }

@@ -36,16 +36,8 @@ public class BulletMarkManager : MonoBehaviour
         }
 
         // Uniform random size from 0.5 to 1.2, plus a random spin about the local y axis.
-        float size = Random.Range(0.5f, 1.2f);
-        Vector3 scale;
-        scale.x = size;
-        scale.y = size;
-        scale.z = size;
-        go.transform.localScale = scale;
-        scale.x = 0;
-        scale.z = 0;
-        scale.y = Random.Range(-180f, 180f);
-        go.transform.Rotate(scale);
+        go.transform.localScale = Vector3.one * Random.Range(0.5f, 1.2f);
+        go.transform.Rotate(new Vector3(0, Random.Range(-180f, 180f), 0));
 
         if (isSon)
         {

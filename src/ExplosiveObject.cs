@@ -36,8 +36,7 @@ public class ExplosiveObject : MonoBehaviour
     {
         yield return new WaitForSeconds(damageDelay);
 
-        GameObject temp = PoolManager.Instance.GetObject("ExplosionPlay", transform.position, Quaternion.identity);
-        temp.SetActive(true);
+        PoolManager.Instance.GetObject("ExplosionPlay", transform.position, Quaternion.identity).SetActive(true);
 
         Collider[] hitColliders = Physics.OverlapSphere(transform.position, radius, blastMask, QueryTriggerInteraction.Ignore);
 

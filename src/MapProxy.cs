@@ -17,8 +17,7 @@ public class MapProxy
 
         for (int i = 0; i < GameRoot.Instance.MapName.Length; i++)
         {
-            Map _map = new Map(i, GameRoot.Instance.MapName[i]);
-            MapList.Add(_map);
+            MapList.Add(new Map(i, GameRoot.Instance.MapName[i]));
         }
         // Needs at least four map names, or the unlocks below index out of range. Every map is
         // unlocked when the proxy is built.

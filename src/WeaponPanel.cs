@@ -87,8 +87,7 @@ public class WeaponPanel : PanelBase<WeaponPanel> {
             {
                 // Once an entry leaves the queue, its Equ flag is cleared so the panel stops
                 // showing it as equipped.
-                Weapon temp =WeaponProxy.Instance.equWeapons.Dequeue();
-                temp.Equ = false;
+                WeaponProxy.Instance.equWeapons.Dequeue().Equ = false;
                 WeaponProxy.Instance.equWeapons.Enqueue(WeaponProxy.Instance.CurrentWeapon);
                 WeaponProxy.Instance.CurrentWeapon.Equ = true;
             }
@@ -229,8 +228,8 @@ public class WeaponPanel : PanelBase<WeaponPanel> {
         // This parses as (1 / FireRate) / 20, so a fire rate of 0.1 fills 0.5 of the bar. A fire
         // rate of 0 gives infinity, which Image clamps to a full bar.
         imgRateoffire.fillAmount = (1.0f / info.FireRate/20.0f);
-        imgRange.fillAmount = (info.Range*1.0f / 1000);
-        imgClipsize.fillAmount = (info.MagazineSize*1.0f / 50.0f);
+        imgRange.fillAmount = (info.Range / 1000);
+        imgClipsize.fillAmount = (info.MagazineSize / 50.0f);
 
         if (info.Locked)
         {
