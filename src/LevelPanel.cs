@@ -4,8 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Map and mode picker. Level buttons show one page of length levels at a time; num is the
-/// zero-based page index.
+/// Map and mode picker. Level buttons show one page of length levels at a time.
 /// </summary>
 public class LevelPanel : PanelBase<LevelPanel> {
 
@@ -82,10 +81,10 @@ public class LevelPanel : PanelBase<LevelPanel> {
 	public Button[] btnLevels;
 	public Image[] imgLockeds;
 	/// <summary>
-	/// Zero-based page index into the level list; level numbers on page num run from num*length+1
-	/// to num*length+length.
+	/// Zero-based page index into the level list; level numbers on the page run from
+	/// page*length+1 to page*length+length.
 	/// </summary>
-	private int num;
+	private int page;
 	private int length;
 
 	public GameObject load;
@@ -219,7 +218,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 
 	/// <summary>
 	/// Finds the tapped button's slot and turns it into a 1-based level number on the current page,
-	/// e.g. length 10, num 2, slot 3 gives level 24.
+	/// e.g. length 10, page 2, slot 3 gives level 24.
 	/// </summary>
 	private void OnBtnLevelClick(GameObject go)
 	{
@@ -228,7 +227,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		{
 			if (go == btnLevels[i].gameObject)
 			{
-				MapProxy.Instance.currentMap.CurrentLevel = num * length + i+1;
+				MapProxy.Instance.currentMap.CurrentLevel = page * length + i+1;
 				imgCurrentLevel.transform.position = go.transform.position;
 				imgCurrentLevel.gameObject.SetActive(true);
 				break;
@@ -240,7 +239,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 	{
 		AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick); 
 		// There is no upper bound on the page; pages past the unlocked one are drawn locked.
-		num += 1;
+		page += 1;
 		UpdateCurrentMapLevel();
 	}
 
@@ -248,10 +247,10 @@ public class LevelPanel : PanelBase<LevelPanel> {
 	{
 		AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick); 
 		// At page 0 the page is clamped and the view is left as is, so no redraw is needed.
-		num -= 1;
-		if (num < 0)
+		page -= 1;
+		if (page < 0)
 		{
-			num = 0;
+			page = 0;
 		}
 		else
 		{
@@ -275,10 +274,10 @@ public class LevelPanel : PanelBase<LevelPanel> {
 
 	}
 
-	private void OnBtnModeClick(int num)
+	private void OnBtnModeClick(int mode)
 	{
 		AudioSourceManager.Instance.PlayButtonSound(Other.buttonClick); 
-		MapProxy.Instance.currentMap.SetGameMode(num);
+		MapProxy.Instance.currentMap.SetGameMode(mode);
 		UpdateCurrentModeAndInfo();
 	}
 
@@ -410,7 +409,7 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		txtCurrentMapName.text = MapProxy.Instance.currentMap.MapName;
 		// Opens on the page that holds the current level, e.g. length 10 and level 24 gives page
 		// 2, and level 20 gives page 1.
-		num = (MapProxy.Instance.currentMap.CurrentLevel - 1) / length;
+		page = (MapProxy.Instance.currentMap.CurrentLevel - 1) / length;
 		UpdateCurrentModeAndInfo();
 
 	}
@@ -498,12 +497,12 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		}
 		// Splits the best level into its page and its slot on that page; for example, with length
 		// 10, a best level of 23 gives page 2 and slot 3.
-		int maxnum = (maxlevel - 1) / length;
-		maxlevel -= maxnum * length;
-		int currentnum = (MapProxy.Instance.currentMap.CurrentLevel - 1) / length;
+		int maxPage = (maxlevel - 1) / length;
+		maxlevel -= maxPage * length;
+		int currentPage = (MapProxy.Instance.currentMap.CurrentLevel - 1) / length;
 		// Slot of the current level within its page, from 1 to length; a remainder of 0 means the
 		// last slot, e.g. level 20 with length 10 is slot 10.
-		int currentlevel = MapProxy.Instance.currentMap.CurrentLevel - currentnum * length;
+		int currentlevel = MapProxy.Instance.currentMap.CurrentLevel - currentPage * length;
 		if (currentlevel == 0)
 		{
 			currentlevel = length;
@@ -515,11 +514,11 @@ public class LevelPanel : PanelBase<LevelPanel> {
 		}
 		// Locks follow the best level's page; the highlight is shown only on the page that holds
 		// the current level.
-		if (maxnum == num)
+		if (maxPage == page)
 		{
 			for (int i = 0; i < length; i++)
 			{
-				txtLevels[i].text = (num * length + i + 1)+ "";
+				txtLevels[i].text = (page * length + i + 1)+ "";
 				if (i <= maxlevel - 1)
 				{
 					btnLevels[i].interactable = true;
@@ -531,26 +530,26 @@ public class LevelPanel : PanelBase<LevelPanel> {
 					imgLockeds[i].gameObject.SetActive(true);
 				}
 			}
-			imgCurrentLevel.gameObject.SetActive(currentnum == num);
+			imgCurrentLevel.gameObject.SetActive(currentPage == page);
 		}
-		else if (maxnum > num)
+		else if (maxPage > page)
 		{
 			for (int i = 0; i < length; i++)
 			{
-				txtLevels[i].text = (num * length + i + 1) + "";
+				txtLevels[i].text = (page * length + i + 1) + "";
 				btnLevels[i].interactable = true;
 				imgLockeds[i].gameObject.SetActive(false);
-				imgCurrentLevel.gameObject.SetActive(currentnum == num);
+				imgCurrentLevel.gameObject.SetActive(currentPage == page);
 			}
 		}
 		else
 		{
 			for (int i = 0; i < length; i++)
 			{
-				txtLevels[i].text = (num * length + i + 1) + "";
+				txtLevels[i].text = (page * length + i + 1) + "";
 				btnLevels[i].interactable = false ;
 				imgLockeds[i].gameObject.SetActive(true);
-				imgCurrentLevel.gameObject.SetActive(currentnum == num);
+				imgCurrentLevel.gameObject.SetActive(currentPage == page);
 			}
 		}
 		// Currentlevel is always 1..length here, so the index stays in range whatever page is
